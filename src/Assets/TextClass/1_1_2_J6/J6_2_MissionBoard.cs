@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class J6_2_MissionBoard : MonoBehaviour {
+
+    J6_2_Scene Scene;
+
+    // Use this for initialization
+    void Start () {
+        Scene = GameObject.Find ("Scene").GetComponent<J6_2_Scene> ();
+    }
+    
+    // Update is called once per frame
+    void Update () {
+	
+    }
+
+    void MoveHangBall()
+    {
+        Scene.MoveHangBall ();
+    }
+
+    void StartGame()
+    {
+        Scene.StartGame ();
+    }
+}
