@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
@@ -75,7 +75,7 @@ namespace UnityEngine
 				if (f.GetValue(c) != null || t.IsValueType) continue;
 				if (t == typeof(string)) f.SetValue(c, "");
 				else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || (t.Attributes & TypeAttributes.Serializable) != 0)
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t.IsDefined(typeof(SerializableAttribute), false))
 					f.SetValue(c, Activator.CreateInstance(t));
 			}
 			components.Add(c);
@@ -104,6 +104,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		internal bool started;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();

@@ -134,10 +134,23 @@ namespace UnityEngine
 			}
 			foreach (GameObject o in objects.Where(o => !o.transform.parent && !o.kept).ToArray()) Kill(o);
 			LoadedScene = name;
+			hasQuit = false;
 			int first = objects.Count;
 			build();
 			foreach (GameObject o in objects.Skip(first).Where(o => o.inScene).ToArray())
 				foreach (Component c in o.components) c.Awake();
+			StartAll(objects.Where(o => o.inScene).ToArray());
+		}
+
+		// Start once on each enabled script of an active object, in the order the objects were made.
+		static void StartAll(GameObject[] frame)
+		{
+			foreach (MonoBehaviour b in Behaviours(frame).Where(b => !b.started).ToArray())
+			{
+				if (!b || !b.enabled || !b.gameObject.activeInHierarchy) continue;
+				b.started = true;
+				Call(b, "Start");
+			}
 		}
 
 		// A scene's object, active or not, by its name or a path of names ("Parent/Child").
@@ -155,12 +168,7 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime;
 			Time.time += FrameTime;
 			GameObject[] frame = objects.Where(o => o.inScene).ToArray();
-			foreach (MonoBehaviour b in Behaviours(frame).Where(b => !b.started).ToArray())
-			{
-				if (!b || !b.enabled || !b.gameObject.activeInHierarchy) continue;
-				b.started = true;
-				Call(b, "Start");
-			}
+			StartAll(frame);
 			foreach (MonoBehaviour b in Behaviours(frame).ToArray())
 				if (b && b.started && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
 			foreach (var r in routines.ToArray())
