@@ -363,7 +363,9 @@ public static class Scenes
 		Delay<DelayForGenQuiz>("DelayObjForGenQuiz", "GenNextQuiz");
 		Delay<DelayObjForLevelComplete>("DelayObjForLevelComplete", "LevelComplete");
 		for (int i = 0; i < 10; i++) Render(Obj("Star" + i, null, i * 1.5f - 7f, 10f), "Star_Empty");
-		Render(Obj("AnsZone", null, 0f, -9f), "AnsZone", true, 10f, 2f);
+		GameObject ansZone = Obj("AnsZone", null, 0f, -9f);
+		Render(ansZone, "AnsZone", true, 10f, 2f);
+		Collide(ansZone, false);
 		for (char c = 'a'; c <= 'z'; c++)
 		{
 			GameObject key = Obj("Key_" + c, null, (c - 'a') % 13 * 2f - 12f, c < 'n' ? -11f : -13f);

@@ -145,6 +145,35 @@ public class Jobs
 	}
 
 	[Fact]
+	public void SpellingRoundFillsAnsZoneAndCountsTheWordRight()
+	{
+		Load("J6_2", ("CurLevel", 1));
+		Click("Btn_Start");
+		J6_2_Scene scene = Scene<J6_2_Scene>();
+		do
+		{
+			Find("Scene").SendMessage("GenString");
+			Player.Step();
+		}
+		while (scene.QuizStringList[scene.CurQuizIdx] != "ice cream");
+		Assert.Equal("___ _____", Letters("AnsZone"));
+		foreach (char c in "icecrea") Click("Key_" + c);
+		Assert.Equal("ice crea_", Letters("AnsZone"));
+		Click("Key_m");
+		Assert.StartsWith("G_Happy", Sprite("GARVERIO1"));
+		Assert.Equal("Star_Full", Sprite("Star0"));
+		Until(() => Find("AnsZone").transform.childCount == 0, 2f);
+
+		scene.GenString();
+		Player.Step();
+		Click("Key_" + (scene.QuizStringList[scene.CurQuizIdx][0] == 'z' ? 'y' : 'z'));
+		Assert.StartsWith("G_Sad", Sprite("GARVERIO1"));
+		Assert.Equal("Star_Empty", Sprite("Star1"));
+	}
+
+	static string Letters(string zone) => string.Concat(Find(zone).transform.GetChild(0).GetComponentsInChildren<SpriteRenderer>().Select(r => r.sprite.name.Last()));
+
+	[Fact]
 	public void TimerRunsDownStopsWhilePausedAndEndsTheGame()
 	{
 		StartJ6_1();

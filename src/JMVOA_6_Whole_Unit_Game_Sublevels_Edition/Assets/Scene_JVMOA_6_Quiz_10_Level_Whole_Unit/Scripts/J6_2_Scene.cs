@@ -180,6 +180,7 @@ public class J6_2_Scene : Scene {
 
 		QuizPic = GameObject.Find("QuizPic");
 		QuizTextZone = GameObject.Find("QuizTextZone");
+		AnsZone = GameObject.Find("AnsZone");
 		
 		for (int i = 0; i < 3; i++) {
 			CardList[i] = GameObject.Find("Card" + i.ToString());
