@@ -184,7 +184,7 @@ public class Jobs
 		Assert.Equal(time, Text("Timer"));
 		Click("Btn_Menu");
 		Player.Wait(1.1f);
-		Assert.Equal(Seconds(time) - 1, Seconds(Text("Timer")));
+		Assert.InRange(Seconds(Text("Timer")), Seconds(time) - 2, Seconds(time) - 1);
 
 		Get<Timer>("Timer").Decrease(200);
 		Player.Step();

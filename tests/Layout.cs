@@ -69,6 +69,44 @@ public class Layout
 	}
 
 	[Fact]
+	public void TwoColourMakeWordColoursTheLettersBeforeTheIndex()
+	{
+		Color orange = new Color32(255, 158, 118, 255);
+		foreach (GameObject word in new[] {
+			J6_1_Scene.MakeWord(Player.Prefab("Word"), Letter(), "ab_", Letters, orange, 2, Color.white),
+			J6_2_Scene.MakeWord(Player.Prefab("Word"), Letter(), "ab_", Letters, orange, 2, Color.white) })
+		{
+			Assert.Equal(new[] { "L26", "L27", "L58" }, Sprites(word));
+			Assert.Equal(new[] { orange, orange, Color.white }, word.GetComponentsInChildren<SpriteRenderer>().Select(r => r.color));
+			Assert.Equal(new[] { -1.5f, -0.5f, 0.5f }, Xs(word));
+		}
+	}
+
+	[Fact]
+	public void BoundsShowHideAndDescendants()
+	{
+		GameObject parent = new GameObject("Parent");
+		GameObject child = new GameObject("Child");
+		child.transform.SetParent(parent.transform);
+		child.transform.position = new Vector3(3f, 0f);
+		GameObject grandchild = new GameObject("Grandchild");
+		grandchild.transform.SetParent(child.transform);
+		parent.AddComponent<SpriteRenderer>().sprite = new Sprite("Box", 2f, 2f);
+		child.AddComponent<SpriteRenderer>().sprite = new Sprite("Box", 2f, 2f);
+		Assert.Equal(5f, ST_Util.GetRenderBounds(parent).size.x, 3);
+		Assert.Equal(1.5f, ST_Util.GetMaxBounds(parent).center.x, 3);
+		child.SetActive(false);
+		Assert.Equal(2f, ST_Util.GetMaxBounds(parent).size.x, 3);
+		Assert.Equal(5f, ST_Util.GetMaxBounds(parent, true).size.x, 3);
+		Assert.Same(grandchild, ST_Util.FindDescendantObject(parent, "Grandchild"));
+		Assert.Null(ST_Util.FindDescendantObject(parent, "Nobody"));
+		ST_Util.HideObject(child);
+		Assert.Equal(-50f, child.transform.position.z);
+		ST_Util.ShowObject(child);
+		Assert.Equal((3f, 0f), (child.transform.position.x, child.transform.position.z));
+	}
+
+	[Fact]
 	public void TimerShowsMinutesAndSeconds()
 	{
 		GameObject obj = new GameObject("Timer");
