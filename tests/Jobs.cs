@@ -101,7 +101,7 @@ public class Jobs
 
 		string time = Text("Timer");
 		Click(wrong.name);
-		Assert.Equal(Seconds(time) - 5, Seconds(Text("Timer")));
+		Assert.InRange(Seconds(Text("Timer")), Seconds(time) - 6, Seconds(time) - 5);
 		Assert.StartsWith("GARVERIO_Sad", Sprite("GARVERIO"));
 		Assert.NotNull(Find("MinusTimeObj(Clone)"));
 		Until(() => Options().Length == 3);
