@@ -118,8 +118,6 @@ public class Jobs
 		Until(() => Player.LoadedScene == "CoinMachine");
 	}
 
-	static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
-
 	[Fact]
 	public void J6_2RightCardsFillStarsAndTenCompleteTheLevel()
 	{

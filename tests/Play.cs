@@ -31,6 +31,8 @@ static class Play
 	public static bool Shown(string path) => Get<Renderer>(path).enabled;
 	public static string Sprite(string path) => Get<SpriteRenderer>(path).sprite.name;
 
+	public static int Seconds(string mmss) => int.Parse(mmss.Substring(0, 2)) * 60 + int.Parse(mmss.Substring(3));
+
 	public static void Click(string path) => Assert.True(Player.Click(Find(path)), path + " could not be clicked");
 
 	public static void Until(Func<bool> done, float seconds = 30f)

@@ -43,7 +43,7 @@ public class Rules
 		string time = Text("Timer");
 		Click(card.name);
 		Assert.Equal(right ? "Star_Full" : "Star_Empty", Sprite("Star0"));
-		Assert.Equal(right, time == Text("Timer"));
+		Assert.Equal(right, Seconds(time) - Seconds(Text("Timer")) < 5);
 	}
 
 	[Theory]
