@@ -39,7 +39,7 @@ namespace UnityEngine
 	// Kept in a file of "key=value" lines between runs, as Unity keeps them; a null FilePath keeps them in memory only.
 	public static class PlayerPrefs
 	{
-		static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "J6", "prefs");
+		static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "J6", "prefs");
 		static Dictionary<string, string> values;
 
 		public static string FilePath { get => filePath; set { filePath = value; values = null; } }
