@@ -116,7 +116,7 @@ namespace UnityEngine
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		public static float FrameTime = 0.05f;
+		public static float FrameTime = 1f / 32f;  // exact in binary, so time adds up without drift
 		public static bool HasQuit => hasQuit;
 		public static string LoadedScene { get; private set; }
 
