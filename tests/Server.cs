@@ -78,6 +78,8 @@ public class Server
 
 		Until(() => Get<Collider2D>("Btn_NextLevel").enabled, 6f);
 		Assert.Equal(("14", "0"), (Text("CoinTotal/Total"), Text("CoinAdd/Count")));
+		// a group each half second over the 4 s that follow the house's GenCoin, not the scene's start
+		Assert.InRange(UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.name.StartsWith("CoinGroup")), 7, 8);
 		Assert.Contains("\"value\":14", new HttpClient().GetStringAsync(Url + "/WebExtraGame.asmx/Game_GetUserGold?ACCOUNT_ID=S200").Result);
 		Click("Btn_NextLevel");
 		Assert.Equal("J6_1", Player.LoadedScene);

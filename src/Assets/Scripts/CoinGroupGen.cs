@@ -60,6 +60,8 @@ public class CoinGroupGen : MonoBehaviour
 
     public void StartGenCoinGroup()
     {
+        BeginTime = Time.time;
+        OriBeginTime = Time.time;
         bStop = false;
     }
 
