@@ -211,6 +211,12 @@ public class Jobs
 	public void MenuPausesMusicAndSoundToggleAndQuitGoesBack()
 	{
 		Load("CoinMachine");
+		// a BK_Music made anew that does not play on awake is started by the scene
+		Object.Destroy(Find("BK_Music"));
+		Player.Step();
+		Scene<Scene>().BK_Music.GetComponent<AudioSource>().playOnAwake = false;
+		Scene<Scene>().Start();
+		Assert.True(Get<AudioSource>("BK_Music").isPlaying);
 		Find("Scene").AddComponent<Rigidbody2D>();
 		Click("Btn_Menu");
 		Assert.True(Get<Image>("BlackPlane").enabled && Get<Button>("Btn_Quit").enabled && Scene<Scene>().bPause);

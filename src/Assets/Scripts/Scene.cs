@@ -32,7 +32,7 @@ public class Scene : MonoBehaviour {
 				// Only play once
 				if (! obj.GetComponent<AudioSource>().isPlaying)
 				{
-					GetComponent<AudioSource>().Play ();
+					obj.GetComponent<AudioSource>().Play ();
 				}
 			}
 			else
