@@ -40,7 +40,7 @@ public class Timer : MonoBehaviour
 			{
 				StartTime += (int)WaitingTime;
 			}
-			WaitingTime = 0f;
+			WaitingTime -= (int)WaitingTime;
 		}
 
 		int min = (int)Time.time - StartTime;
