@@ -135,6 +135,7 @@ public class Jobs
 		{
 			Card card = CardOf(true);
 			Assert.True(Get<SpriteRenderer>(card.name + "/Pic").enabled);
+			Assert.DoesNotContain(scene.CurQuizIdx, scene.CurFakeIdxList);
 			Click(card.name);
 			Assert.Equal("Star_Full", Sprite("Star" + star));
 		}

@@ -213,8 +213,6 @@ public class J6_2_Scene : Scene {
 			CurFakeIdxList.Add(i);
 		}
 		
-		CurFakeIdxList.Remove(CurQuizIdx);
-		
 		for (int i = 0; i < 3; i++) {
 			CardList[i].GetComponent<Renderer>().enabled = false;
 			ST_Util.FindDescendantObject(CardList[i], "Pic").GetComponent<Renderer>().enabled = false;
@@ -225,6 +223,7 @@ public class J6_2_Scene : Scene {
 
 		CurQuizIdxListIdx = Random.Range(0, CurQuizIdxList.Count);
 		CurQuizIdx = CurQuizIdxList[CurQuizIdxListIdx];
+		CurFakeIdxList.Remove(CurQuizIdx);
 		CurQuizText = QuizStringList[CurQuizIdx];
 		print("CurQuizText = " + CurQuizText);
 		PlayCurQuizSound();
