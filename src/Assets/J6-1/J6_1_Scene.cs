@@ -719,7 +719,7 @@ public class J6_1_Scene : Scene {
 
 				Bounds firstRowBounds = firstRowObjs[0].GetComponent<Renderer>().bounds;
 				Bounds firstRowBounds2 = firstRowObjs[firstRowObjs.Count-1].GetComponent<Renderer>().bounds;
-				float firstRowCenterX = (firstRowBounds2.center.x + firstRowBounds2.size.x - ( firstRowBounds.center.x - firstRowBounds.size.x/2))/2;
+				float firstRowCenterX = (firstRowBounds2.center.x + firstRowBounds2.size.x/2 - ( firstRowBounds.center.x - firstRowBounds.size.x/2))/2;
 
 				List<GameObject> secondRowObjs = new List<GameObject>();
 				for ( int i = idx; i < objList.Count; i++ ) {
@@ -727,7 +727,7 @@ public class J6_1_Scene : Scene {
 				}
 				firstRowBounds = secondRowObjs[0].GetComponent<Renderer>().bounds;
 				firstRowBounds2 = secondRowObjs[secondRowObjs.Count-1].GetComponent<Renderer>().bounds;
-				float secondRowCenterX = (firstRowBounds2.center.x + firstRowBounds2.size.x - ( firstRowBounds.center.x - firstRowBounds.size.x/2))/2;
+				float secondRowCenterX = (firstRowBounds2.center.x + firstRowBounds2.size.x/2 - ( firstRowBounds.center.x - firstRowBounds.size.x/2))/2;
 				
 				// 準備移動第2列的相對距離
 				float offsetX = secondRowObjs[0].transform.localPosition.x - firstRowObjs[0].transform.localPosition.x;

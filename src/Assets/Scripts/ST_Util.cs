@@ -134,7 +134,7 @@ public class ST_Util : MonoBehaviour {
 				}
 				Bounds firstBounds = firstRow[0].GetComponent<Renderer>().bounds;
 				Bounds lastBounds = firstRow[firstRow.Count - 1].GetComponent<Renderer>().bounds;
-				float firstHalfWidth = (lastBounds.center.x + lastBounds.size.x - (firstBounds.center.x - firstBounds.size.x / 2f)) / 2f;
+				float firstHalfWidth = (lastBounds.center.x + lastBounds.size.x / 2f - (firstBounds.center.x - firstBounds.size.x / 2f)) / 2f;
 
 				List<GameObject> secondRow = new List<GameObject>();
 				for (int i = spaceIdx; i < myList.Count; i++)
@@ -143,7 +143,7 @@ public class ST_Util : MonoBehaviour {
 				}
 				firstBounds = secondRow[0].GetComponent<Renderer>().bounds;
 				lastBounds = secondRow[secondRow.Count - 1].GetComponent<Renderer>().bounds;
-				float secondHalfWidth = (lastBounds.center.x + lastBounds.size.x - (firstBounds.center.x - firstBounds.size.x / 2f)) / 2f;
+				float secondHalfWidth = (lastBounds.center.x + lastBounds.size.x / 2f - (firstBounds.center.x - firstBounds.size.x / 2f)) / 2f;
 
 				// move the second row under the first one
 				float offsetX = secondRow[0].transform.localPosition.x - firstRow[0].transform.localPosition.x;

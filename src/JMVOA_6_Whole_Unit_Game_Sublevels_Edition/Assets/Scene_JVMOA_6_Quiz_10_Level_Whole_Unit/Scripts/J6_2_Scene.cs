@@ -620,7 +620,7 @@ public class J6_2_Scene : Scene {
 				}
 				Bounds bo1st = FirstRowList[0].GetComponent<Renderer>().bounds;
 				Bounds bl1st = FirstRowList[FirstRowList.Count - 1].GetComponent<Renderer>().bounds;
-				float FirstCenterX = (bl1st.center.x + bl1st.size.x - (bo1st.center.x - bo1st.size.x / 2f)) / 2f;
+				float FirstCenterX = (bl1st.center.x + bl1st.size.x / 2f - (bo1st.center.x - bo1st.size.x / 2f)) / 2f;
 
 				List<GameObject> SecondRowList = new List<GameObject>();
 				for (int i = spaceIdx; i < GameObjectList.Count; i++) {
@@ -628,7 +628,7 @@ public class J6_2_Scene : Scene {
 				}
 				bo1st = SecondRowList[0].GetComponent<Renderer>().bounds;
 				bl1st = SecondRowList[SecondRowList.Count - 1].GetComponent<Renderer>().bounds;
-				float SecondCenterX = (bl1st.center.x + bl1st.size.x - (bo1st.center.x - bo1st.size.x / 2f)) / 2f;
+				float SecondCenterX = (bl1st.center.x + bl1st.size.x / 2f - (bo1st.center.x - bo1st.size.x / 2f)) / 2f;
 
 				float PosDiffX = SecondRowList[0].transform.localPosition.x - FirstRowList[0].transform.localPosition.x;
 				float YHeight = ST_Util.GetMaxBounds(Ret, false).size.y;
