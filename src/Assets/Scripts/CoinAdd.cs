@@ -125,6 +125,13 @@ public class CoinAdd : MonoBehaviour {
             if (dict == null)
             {
                 Debug.Log("dict = NULL");
+                ServerError.GetComponent<Renderer>().enabled = true;
+                BtnOK.GetComponent<Renderer>().enabled = true;
+                BtnOK.GetComponent<Collider2D>().enabled = true;
+
+                GameObject btnNext = GameObject.Find("Btn_NextLevel");
+                btnNext.GetComponent<Animation>().Play();
+                btnNext.GetComponent<Collider2D>().enabled = true;
                 yield break;
             }
 
@@ -150,9 +157,9 @@ public class CoinAdd : MonoBehaviour {
 
 
             }
-            else if (errors["error"].ToString() == "10300")
+            else
             {
-                print("Get coin data failed!(10300)\n");
+                print("Get coin data failed!(" + errors["error"].ToString() + ")\n");
                 ServerError.GetComponent<Renderer>().enabled = true;
                 BtnOK.GetComponent<Renderer>().enabled = true;
                 BtnOK.GetComponent<Collider2D>().enabled = true;
