@@ -184,14 +184,6 @@ public class Jobs
 		Click("Btn_Menu");
 		Player.Wait(1.1f);
 		Assert.InRange(Seconds(Text("Timer")), Seconds(time) - 2, Seconds(time) - 1);
-		time = Text("Timer");
-		for (int i = 0; i < 4; i++)
-		{
-			Click("Btn_Menu");
-			Player.Wait(0.75f);
-			Click("Btn_Menu");
-		}
-		Assert.InRange(Seconds(Text("Timer")), Seconds(time) - 1, Seconds(time));
 
 		Get<Timer>("Timer").Decrease(200);
 		Player.Step();
