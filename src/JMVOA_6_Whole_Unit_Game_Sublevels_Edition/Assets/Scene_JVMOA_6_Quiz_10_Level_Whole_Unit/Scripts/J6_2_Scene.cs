@@ -65,11 +65,11 @@ public class J6_2_Scene : Scene {
 		}
 
 		if (GetUnitNum(CurLevel) >= 6) {
-			GameObject tmp = GameObject.Find("BK_Music");
-			if (tmp && BK_Sound) {
-				if (tmp.GetComponent<AudioSource>().clip.name != Unit_BK_Sound.name) {
-					tmp.GetComponent<AudioSource>().clip = Unit_BK_Sound;
-					tmp.GetComponent<AudioSource>().Play();
+			GameObject obj = GameObject.Find("BK_Music");
+			if (obj && BK_Sound) {
+				if (obj.GetComponent<AudioSource>().clip.name != Unit_BK_Sound.name) {
+					obj.GetComponent<AudioSource>().clip = Unit_BK_Sound;
+					obj.GetComponent<AudioSource>().Play();
 				}
 			}
 		}
@@ -89,76 +89,71 @@ public class J6_2_Scene : Scene {
 			TotalCountdownTime = 180;
 			break;
 		}
-		GameObject tmp2 = GameObject.Find("MissionBoard");
-		ST_Util.FindDescendantObject(tmp2, "Mission_Timer").GetComponent<Timer>().SetTime(TotalCountdownTime);
+		GameObject MissionBoard = GameObject.Find("MissionBoard");
+		ST_Util.FindDescendantObject(MissionBoard, "Mission_Timer").GetComponent<Timer>().SetTime(TotalCountdownTime);
 
-		int Kind;
-		switch (CurLevel % 3) {
-		default:
-			Kind = CurLevel % 3;
-			break;
-		}
+		int Kind = CurLevel % 3;
 
 		GameObject.Find("BK").GetComponent<SpriteRenderer>().sprite = BK_PicList[CurLevel % 3];
 
-		int tmp3 = 0;
+		int quizIdx = 0;
 		switch (li.QuizList.Length) {
 		case 3:
-			tmp3 = GetQuizSpriteIdx(li.QuizList[0]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[0]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[1]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[1]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[2]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[2]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 			break;
 		case 4:
-			tmp3 = GetQuizSpriteIdx(li.QuizList[0]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[0]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[1]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[1]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[2]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[2]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[3]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[3]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 			break;
 		case 5:
-			tmp3 = GetQuizSpriteIdx(li.QuizList[0]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[0]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[1]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[1]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[2]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[2]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[3]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[3]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 
-			tmp3 = GetQuizSpriteIdx(li.QuizList[4]);
-			CurQuizIdxList.Add(tmp3);
-			CurQuizIdxList.Add(tmp3);
+			quizIdx = GetQuizSpriteIdx(li.QuizList[4]);
+			CurQuizIdxList.Add(quizIdx);
+			CurQuizIdxList.Add(quizIdx);
 			break;
 		}
 		QuizCount = CurQuizIdxList.Count;
@@ -231,36 +226,36 @@ public class J6_2_Scene : Scene {
 		if (li.Type == 0 || li.Type == 1) {
 			if (QuizTextZone.transform.childCount > 0) Destroy(QuizTextZone.transform.GetChild(0).gameObject);
 
-			string tmpText = CurQuizText;
+			string QuizText = CurQuizText;
 
 			if (li.Type == 1) {
-				StringBuilder sb = new StringBuilder(tmpText);
-				int Count = Random.Range(1, tmpText.Length / 2);
+				StringBuilder sb = new StringBuilder(QuizText);
+				int Count = Random.Range(1, QuizText.Length / 2);
 				for (int i = 0; i < Count; i++) {
-					int idx = Random.Range(0, tmpText.Length);
+					int idx = Random.Range(0, QuizText.Length);
 					if (sb[idx] != ' ') sb[idx] = '_';
 				}
-				tmpText = sb.ToString();
+				QuizText = sb.ToString();
 			}
 
-			GameObject Word = ST_Util.MakeWord(WordObj, LetterObj, tmpText, LetterSpriteList, new Color(0, 0, 0, 0), 0.1f, 0f, false);
+			GameObject Word = ST_Util.MakeWord(WordObj, LetterObj, QuizText, LetterSpriteList, new Color(0, 0, 0, 0), 0.1f, 0f, false);
 
-			Bounds bo1 = QuizTextZone.GetComponent<Renderer>().bounds;
-			float aspect1 = bo1.size.x / bo1.size.y;
-			Bounds bo2 = ST_Util.GetMaxBounds(Word, false);
-			float aspect2 = bo2.size.x / bo2.size.y;
+			Bounds zoneBounds = QuizTextZone.GetComponent<Renderer>().bounds;
+			float zoneAspect = zoneBounds.size.x / zoneBounds.size.y;
+			Bounds wordBounds = ST_Util.GetMaxBounds(Word, false);
+			float wordAspect = wordBounds.size.x / wordBounds.size.y;
 
 			float scale = 1f;
-			if (aspect2 > aspect1) {
-				scale = bo1.size.x / bo2.size.x;
+			if (wordAspect > zoneAspect) {
+				scale = zoneBounds.size.x / wordBounds.size.x;
 			} else {
-				scale = bo1.size.y / bo2.size.y;
+				scale = zoneBounds.size.y / wordBounds.size.y;
 			}
 			Word.transform.localScale = new Vector3(scale, scale, 1f);
 			Word.transform.SetParent(QuizTextZone.transform);
 
-			Animation[] tmp = Word.GetComponentsInChildren<Animation>();
-			foreach (Animation a in tmp) {
+			Animation[] anims = Word.GetComponentsInChildren<Animation>();
+			foreach (Animation a in anims) {
 				a.Play("QuizLetter_FadeIn");
 			}
 		} else {
@@ -439,19 +434,19 @@ public class J6_2_Scene : Scene {
 	}
 
 	void ModifyQuizStringObj() {
-		string tmp = QuizStringList[CurQuizIdx];
-		StringBuilder sb = new StringBuilder(tmp);
-		for (int i = 0; i < tmp.Length; i++) {
+		string QuizString = QuizStringList[CurQuizIdx];
+		StringBuilder sb = new StringBuilder(QuizString);
+		for (int i = 0; i < QuizString.Length; i++) {
 			if (sb[i] == ' ') continue;
 			sb[i] = '_';
 		}
 		if (CurQuizIdx == 41 || CurQuizIdx == 42) {
-			sb[0] = tmp[0];
+			sb[0] = QuizString[0];
 		}
-		tmp = sb.ToString();
-		OriQuizWord = tmp;
-		CurQuizWord = tmp;
-		MakeQuizWord(tmp);
+		QuizString = sb.ToString();
+		OriQuizWord = QuizString;
+		CurQuizWord = QuizString;
+		MakeQuizWord(QuizString);
 	}
 
 	string OriQuizWord;
@@ -477,19 +472,18 @@ public class J6_2_Scene : Scene {
 
 		if (AnsZone.transform.childCount > 0) Destroy(AnsZone.transform.GetChild(0).gameObject);
 		GameObject Word = MakeWord(WordObj, LetterObj, str, LetterSpriteList, c1, PreColorIdx, c2, 0.1f, 0f, false);
-		Vector3 tmp = AnsZone.transform.position;
-		Word.transform.position = tmp;
+		Word.transform.position = AnsZone.transform.position;
 
-		Bounds bo1 = AnsZone.GetComponent<Renderer>().bounds;
-		Bounds bo2 = ST_Util.GetMaxBounds(Word, false);
-		float aspect1 = bo1.size.x / bo1.size.y;
-		float aspect2 = bo2.size.x / bo2.size.y;
+		Bounds zoneBounds = AnsZone.GetComponent<Renderer>().bounds;
+		Bounds wordBounds = ST_Util.GetMaxBounds(Word, false);
+		float zoneAspect = zoneBounds.size.x / zoneBounds.size.y;
+		float wordAspect = wordBounds.size.x / wordBounds.size.y;
 
 		float scale = 1f;
-		if (aspect2 > aspect1) {
-			scale = bo1.size.x / bo2.size.x;
+		if (wordAspect > zoneAspect) {
+			scale = zoneBounds.size.x / wordBounds.size.x;
 		} else {
-			scale = bo1.size.y / bo2.size.y;
+			scale = zoneBounds.size.y / wordBounds.size.y;
 		}
 		Word.transform.localScale = new Vector3(scale, scale, 1f);
 		Word.transform.SetParent(AnsZone.transform);
@@ -524,8 +518,7 @@ public class J6_2_Scene : Scene {
 		print("CurString = " + CurString);
 
 		if (!bWrong) {
-			string tmp = CurQuizWord;
-			StringBuilder sb = new StringBuilder(tmp);
+			StringBuilder sb = new StringBuilder(CurQuizWord);
 			for (int i = 0; i < CurString.Length; i++) {
 				sb[i] = CurString[i];
 			}
@@ -534,9 +527,9 @@ public class J6_2_Scene : Scene {
 			MakeQuizWord(CurQuizWord, CurString.Length);
 
 			if (bComplete) {
-				Animation[] Anss = AnsZone.GetComponentsInChildren<Animation>();
-				foreach (Animation Ans in Anss) {
-					Ans.Play();
+				Animation[] anims = AnsZone.GetComponentsInChildren<Animation>();
+				foreach (Animation anim in anims) {
+					anim.Play();
 				}
 			}
 		}
@@ -573,9 +566,9 @@ public class J6_2_Scene : Scene {
 	public static GameObject MakeWord(GameObject Parent, GameObject ChildObj, string Word, Sprite[] LetterSpriteList, Color Color1, int PreColorIdx, Color Color2, float OffX = 0f, float OffY = 0f, bool bTwoRows = false) {
 		GameObject Ret = (GameObject)Instantiate(Parent);
 
-		float tmpX = ChildObj.transform.position.x;
-		Vector3 tmp1 = ChildObj.transform.position;
-		float PreX = 0f;
+		float initX = ChildObj.transform.position.x;
+		Vector3 startPos = ChildObj.transform.position;
+		float PreWidth = 0f;
 		List<GameObject> GameObjectList = new List<GameObject>();
 		for (int i = 0; i < Word.Length; i++) {
 			GameObject o = (GameObject)Instantiate(ChildObj);
@@ -590,17 +583,17 @@ public class J6_2_Scene : Scene {
 			else if (Word[i] < 'a') Idx = Word[i] - 'A';
 			else Idx = Word[i] - 'a' + 26;
 			o.GetComponent<SpriteRenderer>().sprite = LetterSpriteList[Idx];
-			float CurX = o.GetComponent<SpriteRenderer>().bounds.size.x;
+			float CurWidth = o.GetComponent<SpriteRenderer>().bounds.size.x;
 			if(i < PreColorIdx) o.GetComponent<SpriteRenderer>().color = Color1;
 			else o.GetComponent<SpriteRenderer>().color = Color2;
 			
 			if (i > 0) {
-				tmpX += PreX + OffX;
+				initX += PreWidth + OffX;
 			}
-			tmp1.x = tmpX;
-			o.transform.localPosition = new Vector3(tmp1.x, tmp1.y + OffY, 0f);
+			startPos.x = initX;
+			o.transform.localPosition = new Vector3(startPos.x, startPos.y + OffY, 0f);
 
-			PreX = CurX;
+			PreWidth = CurWidth;
 			o.transform.SetParent(Ret.transform, false);
 			GameObjectList.Add(o);
 		}
@@ -618,17 +611,17 @@ public class J6_2_Scene : Scene {
 				for (int i = 0; i < spaceIdx; i++) {
 					FirstRowList.Add(GameObjectList[i]);
 				}
-				Bounds bo1st = FirstRowList[0].GetComponent<Renderer>().bounds;
-				Bounds bl1st = FirstRowList[FirstRowList.Count - 1].GetComponent<Renderer>().bounds;
-				float FirstCenterX = (bl1st.center.x + bl1st.size.x / 2f - (bo1st.center.x - bo1st.size.x / 2f)) / 2f;
+				Bounds FirstBounds = FirstRowList[0].GetComponent<Renderer>().bounds;
+				Bounds LastBounds = FirstRowList[FirstRowList.Count - 1].GetComponent<Renderer>().bounds;
+				float FirstCenterX = (LastBounds.center.x + LastBounds.size.x / 2f - (FirstBounds.center.x - FirstBounds.size.x / 2f)) / 2f;
 
 				List<GameObject> SecondRowList = new List<GameObject>();
 				for (int i = spaceIdx; i < GameObjectList.Count; i++) {
 					SecondRowList.Add(GameObjectList[i]);
 				}
-				bo1st = SecondRowList[0].GetComponent<Renderer>().bounds;
-				bl1st = SecondRowList[SecondRowList.Count - 1].GetComponent<Renderer>().bounds;
-				float SecondCenterX = (bl1st.center.x + bl1st.size.x / 2f - (bo1st.center.x - bo1st.size.x / 2f)) / 2f;
+				FirstBounds = SecondRowList[0].GetComponent<Renderer>().bounds;
+				LastBounds = SecondRowList[SecondRowList.Count - 1].GetComponent<Renderer>().bounds;
+				float SecondCenterX = (LastBounds.center.x + LastBounds.size.x / 2f - (FirstBounds.center.x - FirstBounds.size.x / 2f)) / 2f;
 
 				float PosDiffX = SecondRowList[0].transform.localPosition.x - FirstRowList[0].transform.localPosition.x;
 				float YHeight = ST_Util.GetMaxBounds(Ret, false).size.y;
@@ -640,17 +633,17 @@ public class J6_2_Scene : Scene {
 				}
 
 				if (SecondCenterX > FirstCenterX) {
-					float PosX = SecondCenterX - FirstCenterX;
+					float DeltaX = SecondCenterX - FirstCenterX;
 					for (int i = 0; i < FirstRowList.Count; i++) {
 						Vector3 pos = FirstRowList[i].transform.position;
-						pos.x += PosX;
+						pos.x += DeltaX;
 						FirstRowList[i].transform.position = pos;
 					}
 				} else {
-					float PosX = FirstCenterX - SecondCenterX;
+					float DeltaX = FirstCenterX - SecondCenterX;
 					for (int i = 0; i < SecondRowList.Count; i++) {
 						Vector3 pos = SecondRowList[i].transform.position;
-						pos.x += PosX;
+						pos.x += DeltaX;
 						SecondRowList[i].transform.position = pos;
 					}
 				}
@@ -681,9 +674,9 @@ public class J6_2_Scene : Scene {
 	public void DecreaseTime(int n, Vector3 pos) {
 		Timer.GetComponent<Timer>().Decrease(n);
 		
-		GameObject letter = (GameObject)Instantiate(MinusTimeObj);
-		letter.transform.position = pos;
-		letter.GetComponent<Animation>().Play();
+		GameObject obj = (GameObject)Instantiate(MinusTimeObj);
+		obj.transform.position = pos;
+		obj.GetComponent<Animation>().Play();
 		
 	}
 
