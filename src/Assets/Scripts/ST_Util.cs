@@ -91,12 +91,12 @@ public class ST_Util : MonoBehaviour {
 
 			if (Word[i] == ' ') 			LetterSpriteIdx = 52;
 			else if (Word[i] == '-')		LetterSpriteIdx = 53;
-			else if (Word[i] == 39)			LetterSpriteIdx = 54;
+			else if (Word[i] == '\'')		LetterSpriteIdx = 54;
 			else if (Word[i] == '?')		LetterSpriteIdx = 55;
 			else if (Word[i] == '.')		LetterSpriteIdx = 56;
 			else if (Word[i] == ',')		LetterSpriteIdx = 57;
 			else if (Word[i] == '_')		LetterSpriteIdx = 58;
-			else if (Word[i] == 233)	LetterSpriteIdx = 59;
+			else if (Word[i] == 'é')		LetterSpriteIdx = 59;
 			else if (Word[i] < 'a')		LetterSpriteIdx = Word[i] - 'A';
 			else						LetterSpriteIdx = Word[i] - 'a' + 26;
 			
@@ -198,7 +198,7 @@ public class ST_Util : MonoBehaviour {
 		
 		GameObject NewParent = (GameObject)GameObject.Instantiate(Parent);
 		int right;
-		int left1 = 0;
+		int left = 0;
 		int idx = 0;
 		float beginX = ChildObj.transform.position.x;
 		Vector3 TempPos = ChildObj.transform.position;
@@ -207,11 +207,11 @@ public class ST_Util : MonoBehaviour {
 
 		do
 		{
-			left1 = val / 10;
+			left = val / 10;
 			right = val % 10;
 			GameObject digital = (GameObject)GameObject.Instantiate(ChildObj);
 			digital.GetComponent<SpriteRenderer>().sprite = DigitalSpriteList[right];
-			val = left1;
+			val = left;
 			float width = digital.GetComponent<SpriteRenderer>().bounds.size.x;
 			digital.GetComponent<SpriteRenderer>().color = (c != null) ? c.Value : Color.white;
 			if (idx > 0)
@@ -226,7 +226,7 @@ public class ST_Util : MonoBehaviour {
 			myList.Add(digital);
 			idx++;
 		}
-		while (left1 > 0); 
+		while (left > 0); 
 
 		float selfWidth = GetMaxBounds(NewParent).size.x/2f-myList[0].GetComponent<SpriteRenderer>().bounds.size.x / 2f;
 		foreach (GameObject obj in myList)
@@ -246,7 +246,7 @@ public class ST_Util : MonoBehaviour {
 		
 		GameObject NewParent = (GameObject)GameObject.Instantiate(Parent);
 		int right;
-		int left1 = 0;
+		int left = 0;
 		int idx = 0;
 		float beginX = ChildObj.transform.position.x;
 		Vector3 TempPos = ChildObj.transform.position;
@@ -256,11 +256,11 @@ public class ST_Util : MonoBehaviour {
 
 		do
 		{
-			right = (int)val % 10;
-			left1 = (int)val / 10;
+			right = val % 10;
+			left = val / 10;
 			GameObject digital = (GameObject)GameObject.Instantiate(ChildObj);
 			digital.GetComponent<SpriteRenderer>().sprite = DigitalSpriteList[right];
-			val = left1;
+			val = left;
 			width = digital.GetComponent<SpriteRenderer>().bounds.size.x;
 			digital.GetComponent<SpriteRenderer>().color = (c != null) ? c.Value : Color.white;
 			if (idx > 0)
@@ -275,20 +275,19 @@ public class ST_Util : MonoBehaviour {
 			myList.Add(digital);
 			idx++;
 		}
-		while (left1 > 0); 
+		while (left > 0); 
 
 		// put "-"
-		GameObject digital1 = (GameObject)GameObject.Instantiate(ChildObj);
-		int j = 53;
-		digital1.GetComponent<SpriteRenderer>().sprite = LetterSpriteList[j];
-		width = digital1.GetComponent<SpriteRenderer>().bounds.size.x;
-		digital1.GetComponent<SpriteRenderer>().color = (c != null) ? c.Value : Color.white;
+		GameObject minusSign = (GameObject)GameObject.Instantiate(ChildObj);
+		minusSign.GetComponent<SpriteRenderer>().sprite = LetterSpriteList[53];
+		width = minusSign.GetComponent<SpriteRenderer>().bounds.size.x;
+		minusSign.GetComponent<SpriteRenderer>().color = (c != null) ? c.Value : Color.white;
 		beginX-= (prevWidth / 2f + width);
 		TempPos.x = beginX;
-		digital1.transform.localPosition = new Vector3(TempPos.x + OffX, TempPos.y + OffY, 0f);
+		minusSign.transform.localPosition = new Vector3(TempPos.x + OffX, TempPos.y + OffY, 0f);
 		prevWidth = width;
-		digital1.transform.SetParent(NewParent.transform, false);
-		myList.Add(digital1);
+		minusSign.transform.SetParent(NewParent.transform, false);
+		myList.Add(minusSign);
 		idx++;
 
 		float selfWidth = GetMaxBounds(NewParent).size.x/2f-myList[0].GetComponent<SpriteRenderer>().bounds.size.x / 2f;
