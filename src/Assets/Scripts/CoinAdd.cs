@@ -116,10 +116,10 @@ public class CoinAdd : MonoBehaviour {
         {
             print("Connecting success! (GetCoinData)");
 
-            XMLParser parser2 = new XMLParser();
-            XMLNode node2 = parser2.Parse(loginReader.text);
+            XMLParser xmlParser = new XMLParser();
+            XMLNode xmlNode = xmlParser.Parse(loginReader.text);
 
-            string result = node2.GetValue("string>0>_text");
+            string result = xmlNode.GetValue("string>0>_text");
 
             Dictionary<string, object> dict = Json.Deserialize(result) as Dictionary<string, object>;
             if (dict == null)
@@ -204,10 +204,10 @@ public class CoinAdd : MonoBehaviour {
         {
             print("Connecting success! (SaveCoinData)");
 
-            XMLParser parser2 = new XMLParser();
-            XMLNode node2 = parser2.Parse(loginReader.text);
+            XMLParser xmlParser = new XMLParser();
+            XMLNode xmlNode = xmlParser.Parse(loginReader.text);
 
-            string result = node2.GetValue("string>0>_text");
+            string result = xmlNode.GetValue("string>0>_text");
 
             Dictionary<string, object> dict = Json.Deserialize(result) as Dictionary<string, object>;
             if (dict == null)
