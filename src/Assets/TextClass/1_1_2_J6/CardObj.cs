@@ -62,9 +62,7 @@ public class CardObj : MonoBehaviour {
                 Destroy(quizObj.transform.GetChild(0).gameObject);
             }
 
-            string str = NewQuizText;
-
-            GameObject wordObj = ST_Util.MakeWord(Scene.WordObj, Scene.LetterObj, str
+            GameObject wordObj = ST_Util.MakeWord(Scene.WordObj, Scene.LetterObj, NewQuizText
                                                         , Scene.LetterSpriteList, new Color(0f, 0f, 0f)
                                                         , 0.1f, 0f, false);
             Bounds zoneBnd = quizObj.GetComponent<SpriteRenderer>().bounds;
