@@ -43,8 +43,8 @@ public class Timer : MonoBehaviour
 			WaitingTime -= (int)WaitingTime;
 		}
 
-		int min = (int)Time.time - StartTime;
-		int t = TimeCount - (int)min;
+		int elapsed = (int)Time.time - StartTime;
+		int t = TimeCount - elapsed;
 
 		if (t <= 0)
 		{
